@@ -110,7 +110,7 @@ namespace Planet.Windows.Forms
 
         public Type PrimaryType
         {
-            get { return _primaryAssembly == null ? null : _primaryAssembly.GetType(); }
+            get { return _primaryAssembly == null ? null : _primaryAssembly.ReferenceType; }
             set { _primaryAssembly = new AssemblyInformation(value); }
         }
 

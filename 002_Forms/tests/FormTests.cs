@@ -125,6 +125,15 @@ public class FormTests
     }
 
     [Fact]
+    public void LicencedAboutFormGivesBackItsPrimaryType()
+    {
+        using (var form = new LicencedAboutForm(typeof(FormTests)))
+        {
+            Assert.Equal(typeof(FormTests), form.PrimaryType);
+        }
+    }
+
+    [Fact]
     public void SplashShowsOnItsOwnThreadUntilTheEventIsSet()
     {
         using (var terminate = new ManualResetEvent(false))
