@@ -1,5 +1,4 @@
 using System.Drawing;
-using System.Runtime.InteropServices;
 using Planet.Windows.Forms;
 using Redemption;
 using Xunit;
