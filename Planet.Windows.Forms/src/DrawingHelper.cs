@@ -22,9 +22,9 @@ namespace Planet.Windows.Forms
 			// add drawing lines and arcs
 			path.AddLine(rect.Left + radius, rect.Top, rect.Right - radius, rect.Top);
 			path.AddArc(rect.Right - diameter, rect.Top, diameter, diameter, 270, 90);
-			path.AddLine(rect.Right, rect.Top + radius, rect.Right, rect.Bottom - 10);
+			path.AddLine(rect.Right, rect.Top + radius, rect.Right, rect.Bottom - radius);
 			path.AddArc(rect.Right - diameter, rect.Bottom - diameter, diameter, diameter, 0, 90);
-			path.AddLine(rect.Right - diameter, rect.Bottom, rect.Left + radius, rect.Bottom);
+			path.AddLine(rect.Right - radius, rect.Bottom, rect.Left + radius, rect.Bottom);
 			path.AddArc(rect.Left, rect.Bottom - diameter, diameter, diameter, 90, 90);
 			path.AddLine(rect.Left, rect.Bottom - radius, rect.Left, rect.Top + radius);
 			path.AddArc(rect.Left, rect.Top, diameter, diameter, 180, 90);
