@@ -86,7 +86,7 @@ namespace Planet.Windows.Forms
 		/// </summary>
 		public string MajorVersion
 		{
-			get { return this._type.Assembly.GetName().Version.Major.ToString((IFormatProvider)CultureInfo.InvariantCulture); }
+			get { return this._type.Assembly.GetName().Version.Major.ToString(CultureInfo.InvariantCulture); }
 		}
 
 		/// <summary>
@@ -94,7 +94,7 @@ namespace Planet.Windows.Forms
 		/// </summary>
 		public string MinorVersion
 		{
-			get { return this._type.Assembly.GetName().Version.Minor.ToString((IFormatProvider)CultureInfo.InvariantCulture); }
+			get { return this._type.Assembly.GetName().Version.Minor.ToString(CultureInfo.InvariantCulture); }
 		}
 
 		/// <summary>
@@ -102,7 +102,7 @@ namespace Planet.Windows.Forms
 		/// </summary>
 		public string Build
 		{
-			get { return this._type.Assembly.GetName().Version.Build.ToString((IFormatProvider)CultureInfo.InvariantCulture); }
+			get { return this._type.Assembly.GetName().Version.Build.ToString(CultureInfo.InvariantCulture); }
 		}
 
 		/// <summary>
@@ -110,7 +110,7 @@ namespace Planet.Windows.Forms
 		/// </summary>
 		public string Revision
 		{
-			get { return this._type.Assembly.GetName().Version.Revision.ToString((IFormatProvider)CultureInfo.InvariantCulture); }
+			get { return this._type.Assembly.GetName().Version.Revision.ToString(CultureInfo.InvariantCulture); }
 		}
 
 		/// <summary>
@@ -148,8 +148,7 @@ namespace Planet.Windows.Forms
 			{
 				// retrieve copyright from assembly - there is only one copyright
 				// attribute so can access it directly
-				Type assemblyCopyrightAttributeType = typeof(AssemblyCopyrightAttribute);
-				object[] attributes = this._type.Assembly.GetCustomAttributes(assemblyCopyrightAttributeType, false);
+				object[] attributes = this._type.Assembly.GetCustomAttributes(typeof(AssemblyCopyrightAttribute), false);
 				string copyright = string.Empty;
 				if (attributes != null && attributes.Length > 0)
 				{
@@ -171,8 +170,7 @@ namespace Planet.Windows.Forms
 			{
 				// retrieve company from assembly - there is only one company
 				// attribute so can access it directly
-				Type assemblyCompanyAttributeType = typeof(AssemblyCompanyAttribute);
-				object[] attributes = this._type.Assembly.GetCustomAttributes(assemblyCompanyAttributeType, false);
+				object[] attributes = this._type.Assembly.GetCustomAttributes(typeof(AssemblyCompanyAttribute), false);
 				string company = string.Empty;
 				if (attributes != null && attributes.Length > 0)
 				{
@@ -194,8 +192,7 @@ namespace Planet.Windows.Forms
 			{
 				// retrieve description from assembly - there is only one description
 				// attribute so can access it directly
-				Type assemblyDescriptionAttributeType = typeof(AssemblyDescriptionAttribute);
-				object[] attributes = this._type.Assembly.GetCustomAttributes(assemblyDescriptionAttributeType, false);
+				object[] attributes = this._type.Assembly.GetCustomAttributes(typeof(AssemblyDescriptionAttribute), false);
 				string description = string.Empty;
 				if (attributes != null && attributes.Length > 0)
 				{
@@ -217,8 +214,7 @@ namespace Planet.Windows.Forms
 			{
 				// retrieve product from assembly - there is only one product
 				// attribute so can access it directly
-				Type assemblyProductAttributeType = typeof(AssemblyProductAttribute);
-				object[] attributes = this._type.Assembly.GetCustomAttributes(assemblyProductAttributeType, false);
+				object[] attributes = this._type.Assembly.GetCustomAttributes(typeof(AssemblyProductAttribute), false);
 				string product = string.Empty;
 				if (attributes != null && attributes.Length > 0)
 				{
@@ -240,8 +236,7 @@ namespace Planet.Windows.Forms
 			{
 				// retrieve title from assembly - there is only one title
 				// attribute so can access it directly
-				Type assemblyTitleAttributeType = typeof(AssemblyTitleAttribute);
-				object[] attributes = this._type.Assembly.GetCustomAttributes(assemblyTitleAttributeType, false);
+				object[] attributes = this._type.Assembly.GetCustomAttributes(typeof(AssemblyTitleAttribute), false);
 				string title = string.Empty;
 				if (attributes != null && attributes.Length > 0)
 				{

@@ -438,11 +438,8 @@ namespace Planet.Windows.Forms
 		/// <param name="componentType">a type in the component assembly</param>
 		public void AddComponentType(Type componentType)
 		{
-			// create an AssemblyInformation
-			AssemblyInformation assembly = new AssemblyInformation(componentType);
-
-			// add this to list
-			this._otherAssemblies.Add(assembly);
+			// add an AssemblyInformation for it to the list
+			this._otherAssemblies.Add(new AssemblyInformation(componentType));
 		}
 
 		#region [ overrides ]
