@@ -37,7 +37,7 @@ namespace Planet.Windows.Forms
         private System.Windows.Forms.Button RegisterButton;
         #endregion
 
-        #region Public Event Defintions
+        #region Public Event Definitions
         public delegate void KeyEnteredEventHandler(object sender, string key);
 
         [SuppressMessage("Microsoft.Design", "CA1009:DeclareEventHandlersCorrectly")]

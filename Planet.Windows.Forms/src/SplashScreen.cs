@@ -32,7 +32,7 @@ namespace Planet.Windows.Forms
 			this.InitializeComponent();
 
 			// this image is drawn on a white background - we need to draw it with a different
-			// backround colour and then make the pixels transparent
+			// background colour and then make the pixels transparent
 			Bitmap logo = new Bitmap(this.BackgroundImage);
 			logo.MakeTransparent(logo.GetPixel(1, 1));
 
@@ -51,10 +51,10 @@ namespace Planet.Windows.Forms
 
 		private void progressTimer_Tick(object sender, EventArgs e)
 		{
-			this.SomeProgress.Value++;
-			if (this.SomeProgress.Value >= 100)
+			this.SplashProgress.Value++;
+			if (this.SplashProgress.Value >= 100)
 			{
-				this.SomeProgress.Value = 0;
+				this.SplashProgress.Value = 0;
 			}
 		}
 
@@ -83,7 +83,7 @@ namespace Planet.Windows.Forms
 		/// </summary>
 		public void KillMe()
 		{
-			// stop the progresss bar timer and release
+			// stop the progress bar timer and release
 			this._progressTimer.Stop();
 			this._progressTimer.Dispose();
 			this.Close();
@@ -133,16 +133,16 @@ namespace Planet.Windows.Forms
 		#region [ designer code ]
 		private void InitializeComponent()
 		{
-			this.SomeProgress = new System.Windows.Forms.ProgressBar();
+			this.SplashProgress = new System.Windows.Forms.ProgressBar();
 			this.SuspendLayout();
 			// 
-			// SomeProgress
+			// SplashProgress
 			// 
-			this.SomeProgress.Location = new System.Drawing.Point(13, 274);
-			this.SomeProgress.Name = "SomeProgress";
-			this.SomeProgress.Size = new System.Drawing.Size(275, 14);
-			this.SomeProgress.Style = System.Windows.Forms.ProgressBarStyle.Marquee;
-			this.SomeProgress.TabIndex = 0;
+			this.SplashProgress.Location = new System.Drawing.Point(13, 274);
+			this.SplashProgress.Name = "SplashProgress";
+			this.SplashProgress.Size = new System.Drawing.Size(275, 14);
+			this.SplashProgress.Style = System.Windows.Forms.ProgressBarStyle.Marquee;
+			this.SplashProgress.TabIndex = 0;
 			// 
 			// SplashScreen
 			// 
@@ -153,7 +153,7 @@ namespace Planet.Windows.Forms
 			this.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
 			this.CausesValidation = false;
 			this.ClientSize = new System.Drawing.Size(300, 300);
-			this.Controls.Add(this.SomeProgress);
+			this.Controls.Add(this.SplashProgress);
 			this.DoubleBuffered = true;
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
 			this.MaximizeBox = false;
@@ -196,7 +196,7 @@ namespace Planet.Windows.Forms
 		#endregion
 
 		#region [ member fields ]
-		private System.Windows.Forms.ProgressBar SomeProgress;
+		private System.Windows.Forms.ProgressBar SplashProgress;
 		private System.ComponentModel.IContainer components;
 		#endregion
 
